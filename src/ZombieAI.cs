@@ -7,7 +7,7 @@ public class ZombieAI : MonoBehaviour
     public AnimationClip[] attackAnims;
     public AnimationClip[] getHitAnims;
 
-    private float walkSpeed;
+    public float walkSpeed;
 
     private NavMeshAgent zombieNavMeshAgent;
     
