@@ -56,7 +56,7 @@ public static class Scenes
 		ads.AddComponent<AdManager>();
 	}
 
-	static void Menu()
+	public static void Menu()
 	{
 		var actions = Obj("ButtonActions");
 		actions.AddComponent<AudioSource>();
@@ -109,7 +109,7 @@ public static class Scenes
 		camera.AddComponent<CameraController>();
 	}
 
-	static void Level()
+	public static void Level()
 	{
 		var player = Obj("Player");
 		var view = Obj("FPSCamera", true, player).AddComponent<Camera>();
@@ -157,7 +157,7 @@ public static class Scenes
 		GameObject.Find("Enemy_for_Attacking").SetActive(false);
 	}
 
-	static void GameOver()
+	public static void GameOver()
 	{
 		var screen = Obj("FinalSceneButtonManager");
 		screen.AddComponent<AudioSource>();
