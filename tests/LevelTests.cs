@@ -94,10 +94,10 @@ public class LevelTests : GameTest
 		Assert.Equal(0, enemy.speed);
 		Assert.False(animator.enabled);
 		Assert.True(Shown("JStickBtn"));
-		Run(4.7f);
+		Run(3.6f);
 		Assert.True(Shown("AimBtn"));
 		Assert.False(Shown("JStickBtn"));
-		Run(4);
+		Run(5.1f);
 		Assert.True(Shown("FireBtn"));
 		Assert.False(Shown("AimBtn"));
 		Run(3);
