@@ -96,7 +96,7 @@ public static class Program
 		var tutorial = Find<TutorialController>("TutorialController");
 		for (int second = 0; second < 120 && GameObject.Find("Enemy_for_Attacking") == null; second++) {
 			EngineHost.Run(1);
-			if (second % 5 == 4) {
+			if (second % 3 == 1) {
 				Console.Write("-> " + Time.time.ToString("F0") + " s: shark " + Vector3.Distance(shark.position, player.position).ToString("F0") + " units away; ");
 				Shown("JStickBtn", "AimBtn", "FireBtn", "EnemyHint", "Ready");
 			}
