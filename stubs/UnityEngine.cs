@@ -145,9 +145,9 @@ namespace UnityEngine
 			Advance(routine);
 		}
 
-		internal static void StopCoroutines(Func<MonoBehaviour, bool> owner, IEnumerator body = null)
+		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator body = null)
 		{
-			routines.RemoveAll(r => owner(r.owner) && (body == null || r.body == body));
+			routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && (body == null || r.body == body));
 		}
 
 		static bool Ready(Routine routine)
@@ -279,7 +279,7 @@ namespace UnityEngine
 		{
 			foreach (var behaviour in components.OfType<Behaviour>().ToList()) {
 				if (!value) {
-					EngineHost.StopCoroutines(owner => owner == behaviour);
+					EngineHost.StopCoroutines(behaviour as MonoBehaviour);
 				} else if (behaviour.awakened && behaviour.enabled) {
 					EngineHost.Call(behaviour, "OnEnable");
 				}
@@ -382,7 +382,7 @@ namespace UnityEngine
 
 		public void StopCoroutine(IEnumerator routine)
 		{
-			EngineHost.StopCoroutines(owner => owner == this, routine);
+			EngineHost.StopCoroutines(this, routine);
 		}
 	}
 
