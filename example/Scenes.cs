@@ -122,7 +122,10 @@ public static class Scenes
 		Obj("SharkModel", true, shark).AddComponent<Animator>();
 		shark.AddComponent<NavMeshAgent>();
 		shark.AddComponent<Animation>();
-		shark.AddComponent<Shark_AI>().walkSpeed = 2;
+		var ai = shark.AddComponent<Shark_AI>();
+		ai.walkSpeed = 2;
+		// A blank stand-in for the run clip, the one of its attack clips that the shark plays.
+		ai.attackAnims = new[] { new AnimationClip { name = "Run", length = 1 } };
 
 		Obj("Enemy_for_Attacking").AddComponent<GameOver_Shark_Attack>().Blood_on_Screen = Obj("Blood_on_Screen", false);
 

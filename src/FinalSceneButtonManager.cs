@@ -234,8 +234,8 @@ public class FinalSceneButtonManager : MonoBehaviour
             "3D SharkHunt FREE ";
 
         Application.OpenURL("mailto:feedback@sharkgame.example?" +
-            " subject=SharkHuntGame " +
-            "   Feedback&body=" + body);
+            "subject=" + System.Uri.EscapeDataString("SharkHuntGame Feedback") +
+            "&body=" + System.Uri.EscapeDataString(body));
         Show_My_Ads();
     }
     public void OnMoreGames()

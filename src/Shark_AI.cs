@@ -40,20 +40,25 @@ public class Shark_AI : MonoBehaviour
     void Update()
     {
 		
+		// The player may move, so the shark heads for where it is now.
+		agent.SetDestination(destination.position);
         // While getHit is set, the shark makes no distance checks and does no extra movement.
         if (!getHit)
         {
 			// At 250 units or more the speed is 5; between 15 and 30 units it is 1. Each band
-			// first sets attackPlayer, which blocks the other bands.
+			// first sets attackPlayer, which blocks the other bands. A run band clears it again once
+			// its clip has played; the 15-30 attack lasts until the bite.
 			if (Vector3.Distance (transform.position, destination.position) >= 250f && !attackPlayer) {
 				attackPlayer = true;
 				run_anim = true;
 				agent.speed = walkSpeed = 5f;
+				StartCoroutine (PlayAttackAnimation ());
 			}
 			if (Vector3.Distance (transform.position, destination.position) == 100f && !attackPlayer) {
 				attackPlayer = true;
 				run_anim = true;	
 				agent.speed = walkSpeed = 1.5f;
+				StartCoroutine (PlayAttackAnimation ());
 			}
 			if (Vector3.Distance (transform.position, destination.position) <= 30f && Vector3.Distance (transform.position, destination.position) >=15f && !attackPlayer) {
 				attackPlayer = true;

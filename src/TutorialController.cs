@@ -136,7 +136,11 @@ public class TutorialController : MonoBehaviour {
 	
 	private void LookAtEnemy() {
 		myPlayer.transform.GetChild(0).transform.LookAt(temporaryEnemy.transform);
-		FPSCamera.fieldOfView -= 5;
+		// Called every frame of the look step; the view zooms in by 5 once.
+		if (!lookAtDone) {
+			FPSCamera.fieldOfView -= 5;
+			lookAtDone = true;
+		}
 	}
 	
 	public void EnemyGotShot() {

@@ -25,8 +25,6 @@ public class ZombieAI : MonoBehaviour
     void Start()
     {
         zombieNavMeshAgent.speed = walkSpeed;
-        // The destination is taken once from the player's position at start, so later player
-        // movement is not followed.
         zombieNavMeshAgent.destination = player.position;
 
         gameObject.GetComponent<Animation>().Play(walkAnim.name);
@@ -38,6 +36,8 @@ public class ZombieAI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The player may move, so the zombie heads for where it is now.
+        zombieNavMeshAgent.destination = player.position;
         if (!attackPlayer)
         {
             // Move applies the offset directly. Forward × deltaTime × walkSpeed gives walkSpeed

@@ -14,6 +14,10 @@ public class btnAnim : MonoBehaviour {
 		orgSize = transform.localScale;
 		StartCoroutine (startAnim ());
 	}
+	// Deactivation can stop the pulse while the button is shrunk, so its size is restored here.
+	void OnDisable () {
+		transform.localScale = orgSize;
+	}
 	/// <summary>
 	/// Waits 0.5 s, shrinks the button to 1/1.3 (about 77 %), waits 0.5 s, restores it, then starts
 	/// a new copy. That gives one pulse per second. Deactivation stops the chain and OnEnable

@@ -265,7 +265,7 @@ namespace UnityEngine
 			set { SetActive(value); }
 		}
 
-		/// <summary>Activating calls OnEnable on the scripts that have had Awake; deactivating stops their coroutines.</summary>
+		/// <summary>Activating calls OnEnable on the scripts that have had Awake; deactivating stops their coroutines and calls OnDisable.</summary>
 		public void SetActive(bool value)
 		{
 			bool was = activeInHierarchy;
@@ -280,8 +280,9 @@ namespace UnityEngine
 			foreach (var behaviour in components.OfType<Behaviour>().ToList()) {
 				if (!value) {
 					EngineHost.StopCoroutines(behaviour as MonoBehaviour);
-				} else if (behaviour.awakened && behaviour.enabled) {
-					EngineHost.Call(behaviour, "OnEnable");
+				}
+				if (behaviour.awakened && behaviour.enabled) {
+					EngineHost.Call(behaviour, value ? "OnEnable" : "OnDisable");
 				}
 			}
 			foreach (var child in transform.children.Where(c => c.gameObject.activeSelf).ToList()) {

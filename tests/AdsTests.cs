@@ -44,6 +44,10 @@ public class AdsTests : GameTest
 		Assert.Equal(1f, button.localScale.x, 4);
 		Run(0.5f);
 		Assert.Equal(1 / 1.3f, button.localScale.x, 4);
+		button.gameObject.SetActive(false);
+		button.gameObject.SetActive(true);
+		Run(1);
+		Assert.Equal(1f, button.localScale.x, 4);
 		GameData.Instance.isProVersion = true;
 		Run(0.1f);
 		Assert.False(Shown("removeAdsBtn"));

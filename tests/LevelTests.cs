@@ -25,7 +25,10 @@ public class LevelTests : GameTest
 		Run(2);
 		Assert.InRange(Distance(shark), 289, 290.5f);
 		Assert.False(Shown("Enemy_for_Attacking"));
-		Run(57.5f);
+		Run(35);
+		Assert.InRange(Distance(shark), 15, 30);
+		Assert.Equal(1, agent.speed);
+		Run(22.5f);
 		Assert.True(Distance(shark) <= 10);
 		Assert.True(Shown("Enemy_for_Attacking"));
 		Assert.Equal(1.5f, agent.speed);
@@ -40,6 +43,9 @@ public class LevelTests : GameTest
 		Run(0.9f);
 		Assert.InRange(shark.position.x, 1.9f, 2);
 		Assert.InRange(shark.position.z, 47.9f, 48.1f);
+		GameObject.Find("Player").transform.position = new Vector3(0, 0, 100);
+		Run(1);
+		Assert.True(shark.position.z > 49);
 	}
 
 	[Fact]
@@ -78,6 +84,9 @@ public class LevelTests : GameTest
 		Run(1);
 		Assert.True(animation.IsPlaying("walk"));
 		Assert.Equal(2, zombie.transform.position.z, 3);
+		player.transform.position = new Vector3(10, 0, 2);
+		Run(1);
+		Assert.True(zombie.transform.position.x > 0.5f);
 	}
 
 	[Fact]
@@ -103,8 +112,8 @@ public class LevelTests : GameTest
 		Run(3);
 		Assert.True(Shown("EnemyHint"));
 		Assert.False(Shown("FireBtn"));
-		Assert.True(view.fieldOfView < 60);
 		Run(1.5f);
+		Assert.Equal(55, view.fieldOfView);
 		Assert.False(Shown("EnemyHint"));
 		Assert.Equal(3.5f, enemy.speed);
 		Assert.True(animator.enabled);
