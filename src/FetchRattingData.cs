@@ -98,7 +98,7 @@ public class FetchRattingData : MonoBehaviour {
 			
 			// Preferences are written in this order. If Int32.Parse below throws on a non-numeric
 			// value, the ones already written stay.
-			PlayerPrefs.SetString("CanshowCustomPopup", ratingDictionary2["CanshowCustomPopup"].ToString());
+			PlayerPrefs.SetString("CanshowCustomPopup", ratingDictionary2["CanshowCustomPopup"]);
 			
 			PlayerPrefs.SetInt("rateCounterAtOpening", Int32.Parse(ratingDictionary2["rateCounterAtOpening"]));
 			PlayerPrefs.SetInt("rateCounterAtNormal", Int32.Parse(ratingDictionary2["rateCounterAtNormal"]));

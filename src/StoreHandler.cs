@@ -55,7 +55,7 @@ using UnityEngine.UI;
 				//if restore then call popup to confirm
 				if (isTransactionRestored) {
                     Debug.Log("--Calling pop up FUNC--");
-                    GameObject.Find("ButtonActions").gameObject.SendMessage("RestorePopUpTxtShow");
+                    GameObject.Find("ButtonActions").SendMessage("RestorePopUpTxtShow");
 				}
 				isTransactionRestored = false;
 				//update inapp status

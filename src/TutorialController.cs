@@ -135,7 +135,7 @@ public class TutorialController : MonoBehaviour {
 	}
 	
 	private void LookAtEnemy() {
-		myPlayer.transform.GetChild(0).transform.LookAt(temporaryEnemy.transform);
+		myPlayer.transform.GetChild(0).LookAt(temporaryEnemy.transform);
 		// Called every frame of the look step; the view zooms in by 5 once.
 		if (!lookAtDone) {
 			FPSCamera.fieldOfView -= 5;
