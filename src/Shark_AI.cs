@@ -34,8 +34,6 @@ public class Shark_AI : MonoBehaviour
         agent.destination = destination.position;
 		attackPlayer = false;
 		getHit = false;
-		agent.SetDestination(destination.position);
-		attackPlayer = false;
     }
     void Update()
     {
